@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Enemies_AS_Bullet : MonoBehaviour {
+}

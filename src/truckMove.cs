@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class truckMove : MonoBehaviour {
+
+	public bool truckDestroyed;
+	public bool elseCalled;
+}
