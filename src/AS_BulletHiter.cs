@@ -89,6 +89,7 @@ public class AS_BulletHiter : MonoBehaviour {public Vector3 PositionFocusOffset;
 		if(gameObject.tag == "helicopter")
 		{
 			print ("Bullet Hit To : " + hit.collider.name);
+			PlayerPrefs.SetInt ("BulletHitsHeli", PlayerPrefs.GetInt ("BulletHitsHeli") + 1);
 		}
 
 
@@ -130,7 +131,7 @@ public class AS_BulletHiter : MonoBehaviour {public Vector3 PositionFocusOffset;
 				GameSceneHandler.enemiesGenerated++;
 				print ("wave 2 started");
 
-				int randomNum = Random.Range (1, 7);
+				int randomNum = Random.Range (1, 8);
 				print ("random number : " + randomNum);
 				switch(randomNum){
 				case 1 :
@@ -204,7 +205,7 @@ public class AS_BulletHiter : MonoBehaviour {public Vector3 PositionFocusOffset;
 				GameSceneHandler.enemiesGenerated++;
 				print ("wave 3 started");
 
-				int randomNum = Random.Range (1, 7);
+				int randomNum = Random.Range (1, 8);
 				print ("random number : " + randomNum);
 				switch (randomNum) {
 				case 1:
@@ -255,7 +256,7 @@ public class AS_BulletHiter : MonoBehaviour {public Vector3 PositionFocusOffset;
 				GameSceneHandler.enemiesGenerated++;
 				print ("wave 3 started");
 
-				int randomNum = Random.Range (1, 7);
+				int randomNum = Random.Range (1, 8);
 				print ("random number : " + randomNum);
 				switch (randomNum) {
 				case 1:

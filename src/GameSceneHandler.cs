@@ -55,6 +55,7 @@ public class GameSceneHandler : MonoBehaviour
 		enemiesGenerated=18;
 		enemiesKilled=0;
 		waveStart=1;	
+		PlayerPrefs.SetInt("BulletHitsHeli",0);
 		waveClearText.gameObject.SetActive(false);
 		obj=Instantiate(sniperBrown,sOnTop1.position,Quaternion.identity)as GameObject;
 		scriptEnemy=obj.GetComponent<EnemiesMoveAI>();
