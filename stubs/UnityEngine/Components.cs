@@ -82,7 +82,6 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public float radius = 1;
-		public bool isTrigger;
 	}
 
 	public struct RaycastHit {

@@ -12,6 +12,7 @@ public class CombatTests : Play {
 		Assert.Equal (1, GameSceneHandler.enemiesKilled);
 		Assert.Equal (1, Logged ("sound shot"));
 		Assert.Equal (1, Logged ("sound deathEnemy"));
+		Assert.Contains (Engine.log, l => l.StartsWith ("sound hit"));
 		Assert.True (enemy.animation.IsPlaying ("death"));
 		Assert.Equal (0.6f, enemy.animation ["death"].speed);
 		Do ("wait 2.8");

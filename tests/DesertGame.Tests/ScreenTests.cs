@@ -52,11 +52,13 @@ public class ScreenTests : Play {
 		Assert.Equal (2, Logged ("sound buttonClick"));
 		GunHanddle.BombLeft = 0;
 		GameSceneHandler.enemiesKilled = 5;
+		PlayerPrefs.SetInt ("BulletHitsHeli", 20);
 		Do ("click 490 330", "wait 0.1");
 		Assert.Equal (3, GunHanddle.BombLeft);
 		Assert.Equal (1, Logged ("load level 2"));
 		Assert.False (player);
 		Assert.Equal (0, GameSceneHandler.enemiesKilled);
+		Assert.Equal (0, PlayerPrefs.GetInt ("BulletHitsHeli"));
 		Assert.Equal (DesertGameGUI.MenuOptions.hud, DesertGameGUI.menu);
 		Assert.Equal (1, Time.timeScale);
 		GunHanddle.BombLeft = 0;
@@ -186,9 +188,11 @@ public class ScreenTests : Play {
 		Assert.Equal (0, player.position.y);
 		Assert.NotNull (Drawn ("Button", "shooting"));
 		Assert.NotNull (Drawn ("Button", "zooming"));
-		Do ("touch 880 380 0.2", "touch 880 380");
+		Do ("touch 880 380 0.2");
 		Assert.Equal (20, camera.fieldOfView);
 		Assert.True (input.ShowZoomSlider);
+		Do ("touch 880 380");
+		Assert.Equal (20, camera.fieldOfView);
 		Do ("wait 0.2", "touch 880 380");
 		Assert.Equal (60, camera.fieldOfView);
 		Assert.False (input.ShowZoomSlider);
