@@ -67,24 +67,24 @@ namespace UnityEngine {
 				Each ("FixedUpdate");
 			Mouse ();
 			Each ("Update");
-			foreach (Timer t in timers.ToArray ())
-				if (t.due <= now + 1e-6 && timers.Remove (t) && t.target) {
-					if (t.routine != null)
-						Step (t);
-					else
-						Call (t.target, t.method);
-				}
+			foreach (Timer t in Due (timers)) {
+				if (t.routine != null)
+					Step (t);
+				else
+					Call (t.target, t.method);
+			}
 			drawn.Clear ();
 			Each ("OnGUI");
-			foreach (GUITexture g in Textures ())
-				drawn.Add (new Drawn { kind = "GUITexture", rect = new Rect (g.rect.x, Screen.height - g.rect.y - g.rect.height, g.rect.width, g.rect.height), texture = g.texture ? g.texture.name : null });
-			foreach (Timer t in destroys.ToArray ())
-				if (t.due <= now + 1e-6 && destroys.Remove (t) && t.target) {
-					GameObject go = t.target as GameObject;
-					if (go != null)
-						scene.Remove (go);
-					Destroyed (t.target);
-				}
+			foreach (GUITexture g in Textures ()) {
+				Rect rect = g.rect;
+				drawn.Add (new Drawn { kind = "GUITexture", rect = new Rect (rect.x, Screen.height - rect.y - rect.height, rect.width, rect.height), texture = g.texture ? g.texture.name : null });
+			}
+			foreach (Timer t in Due (destroys)) {
+				GameObject go = t.target as GameObject;
+				if (go != null)
+					scene.Remove (go);
+				Destroyed (t.target);
+			}
 			Input.keys.Clear ();
 			Input.buttons.Clear ();
 			Input.touches = new Touch[0];
@@ -94,6 +94,12 @@ namespace UnityEngine {
 				pending = null;
 				Load (level);
 			}
+		}
+
+		static List<Timer> Due (List<Timer> list) {
+			List<Timer> due = list.FindAll (t => t.due <= now + 1e-6);
+			list.RemoveAll (due.Contains);
+			return due.FindAll (t => t.target);
 		}
 
 		internal static void Step (Timer t) {

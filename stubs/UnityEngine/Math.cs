@@ -10,10 +10,6 @@ namespace UnityEngine {
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString () {
-			return "(" + x.ToString ("0.##") + ", " + y.ToString ("0.##") + ")";
-		}
 	}
 
 	public struct Vector3 {
