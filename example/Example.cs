@@ -122,6 +122,9 @@ public static class Example {
 				Console.WriteLine ("Camera " + go.name + " " + go.transform.position + " " + go.transform.rotation + " fov " + camera.fieldOfView);
 			if (go.GetComponent<Collider> ())
 				Console.WriteLine ("Collider " + go.name + " " + go.transform.position);
+			Text text = go.GetComponent<Text> ();
+			if (text)
+				Console.WriteLine ("Text " + go.name + " \"" + text.text + "\"");
 		}
 	}
 

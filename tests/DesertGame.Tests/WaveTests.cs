@@ -14,7 +14,12 @@ public class WaveTests : Play {
 		Assert.Equal (18, GameSceneHandler.enemiesGenerated);
 		GameSceneHandler.enemiesKilled = 8;
 		Do ("wait 0.1");
-		Assert.Equal ("Wave 1 Cleared", text.GetComponent<Text> ().text);
+		TextWriter console = Console.Out;
+		StringWriter screen = new StringWriter ();
+		Console.SetOut (screen);
+		Do ("screen");
+		Console.SetOut (console);
+		Assert.Contains ("Text waveClearText \"Wave 1 Cleared\"", screen.ToString ());
 		Assert.True (text.activeSelf);
 		Do ("wait 3");
 		Assert.False (text.activeSelf);
