@@ -8,8 +8,14 @@ public class TouchScreenVal {
 		AreaTouch = area;
 	}
 
-	bool Inside (Touch touch) {
-		return AreaTouch.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y));
+	bool Inside (out Touch inside) {
+		foreach (Touch touch in Input.touches)
+			if (AreaTouch.Contains (new Vector2 (touch.position.x, Screen.height - touch.position.y))) {
+				inside = touch;
+				return true;
+			}
+		inside = new Touch ();
+		return false;
 	}
 
 	Vector2 Scale (float x, float y, bool normalized) {
@@ -17,23 +23,17 @@ public class TouchScreenVal {
 	}
 
 	public bool OnTouchPress () {
-		foreach (Touch touch in Input.touches)
-			if (Inside (touch))
-				return true;
-		return false;
+		Touch touch;
+		return Inside (out touch);
 	}
 
 	public Vector2 OnDragDirection (bool normalized) {
-		foreach (Touch touch in Input.touches)
-			if (Inside (touch))
-				return Scale (touch.deltaPosition.x, touch.deltaPosition.y, normalized);
-		return Vector2.zero;
+		Touch touch;
+		return Inside (out touch) ? Scale (touch.deltaPosition.x, touch.deltaPosition.y, normalized) : Vector2.zero;
 	}
 
 	public Vector2 OnTouchDirection (bool normalized) {
-		foreach (Touch touch in Input.touches)
-			if (Inside (touch))
-				return Scale (touch.position.x - AreaTouch.center.x, touch.position.y - (Screen.height - AreaTouch.center.y), normalized);
-		return Vector2.zero;
+		Touch touch;
+		return Inside (out touch) ? Scale (touch.position.x - AreaTouch.center.x, touch.position.y - (Screen.height - AreaTouch.center.y), normalized) : Vector2.zero;
 	}
 }
