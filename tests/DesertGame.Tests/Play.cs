@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +17,15 @@ public class Play {
 	protected static void Do (params string[] commands) {
 		foreach (string command in commands)
 			Example.Command (command);
+	}
+
+	protected static string Printed (Action run) {
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		run ();
+		Console.SetOut (console);
+		return output.ToString ();
 	}
 
 	protected static T Find<T> (string name) where T : Component {

@@ -14,12 +14,7 @@ public class WaveTests : Play {
 		Assert.Equal (18, GameSceneHandler.enemiesGenerated);
 		GameSceneHandler.enemiesKilled = 8;
 		Do ("wait 0.1");
-		TextWriter console = Console.Out;
-		StringWriter screen = new StringWriter ();
-		Console.SetOut (screen);
-		Do ("screen");
-		Console.SetOut (console);
-		Assert.Contains ("Text waveClearText \"Wave 1 Cleared\"", screen.ToString ());
+		Assert.Contains ("Text waveClearText \"Wave 1 Cleared\"", Printed (() => Do ("screen")));
 		Assert.True (text.activeSelf);
 		Do ("wait 3");
 		Assert.False (text.activeSelf);
@@ -92,16 +87,12 @@ public class WaveTests : Play {
 
 	[Fact]
 	public void ExampleShootsFromTypedInput () {
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter ();
 		Console.SetIn (new StringReader ("touch 864 540 0.1\nwait 4\nscreen\nfly\n"));
-		Console.SetOut (output);
-		Example.Main ();
-		Console.SetOut (console);
+		string output = Printed (Example.Main);
 		Engine.onLog = null;
-		Assert.Contains ("\"Enemies killed 1\"", output.ToString ());
-		Assert.Contains ("sound deathEnemy", output.ToString ());
-		Assert.Contains ("Collider sniperBlue(Clone) (8, 0, 20)", output.ToString ());
-		Assert.Contains ("not a command: fly", output.ToString ());
+		Assert.Contains ("\"Enemies killed 1\"", output);
+		Assert.Contains ("sound deathEnemy", output);
+		Assert.Contains ("Collider sniperBlue(Clone) (8, 0, 20)", output);
+		Assert.Contains ("not a command: fly", output);
 	}
 }
