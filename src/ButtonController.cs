@@ -175,8 +175,8 @@ public class ButtonController : MonoBehaviour {
 
 	/// <summary>
 	/// On screens wider than the design ratio, half the extra width is added to centre the layout.
-	/// At 1280x640 the ratio is 2 against 1.5, so diffx is 1.333, extraX is 426.7, and x=100
-	/// becomes 313.3 px.
+	/// At 1280x640 the ratio is 2 against 1.5, so diffx is 1.333, extraX is 320, and x=100
+	/// becomes 260 px.
 	/// </summary>
 	float GetX(float value){
 		float designResolution = designWidth / designHeight;
@@ -184,7 +184,7 @@ public class ButtonController : MonoBehaviour {
 		float diffx = screenResolution / designResolution;
 		float extraX = 0;
 		if( diffx > 1)
-			extraX = (diffx - 1) * GetMainGameViewSize ().x;
+			extraX = (diffx - 1) * GetMainGameViewSize ().x / diffx;
 
 		return value * GetMainGameViewSize().y/designHeight + extraX/2;
 	}

@@ -64,7 +64,7 @@ public class DesertGameGUI : MonoBehaviour {
     }
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && menu == MenuOptions.hud)
         {
             menu = MenuOptions.pause;
         }

@@ -86,6 +86,8 @@ public class ScreenTests : Play {
 		Assert.Equal (DesertGameGUI.MenuOptions.gameover, DesertGameGUI.menu);
 		Assert.NotNull (Drawn ("Box", "game_over"));
 		Assert.Equal (1, Logged ("ad Unity"));
+		Do ("key Escape", "wait 0.1");
+		Assert.Equal (DesertGameGUI.MenuOptions.gameover, DesertGameGUI.menu);
 		Do ("click 410 330", "wait 0.1");
 		Assert.Equal (1, Logged ("load level 2"));
 		Assert.Equal (0, PlayerBulletHit.total_collision);
@@ -148,7 +150,7 @@ public class ScreenTests : Play {
 		Screen.height = 720;
 		Do ("wait 0");
 		ButtonController button = Find<ButtonController> ("pauseButton");
-		float extraX = (1280 / 720f / 1.5f - 1) * 1280;
+		float extraX = 1280 - 960 * 1.125f;
 		Assert.Equal ((20 * 1.125f + extraX / 2) / 1280, button.transform.position.x, 4);
 		Assert.Equal (520 * 1.125f / 720, button.transform.position.y, 4);
 		Assert.Equal (new Rect (0, 0, 90, 90), button.guiTexture.pixelInset);
