@@ -652,9 +652,9 @@ public class GameSceneHandler : MonoBehaviour
 		}
 	}
 
-	public void instantiateTruckEnemies(Vector3 pos,truckMove obj)
+	public void instantiateTruckEnemies(Vector3 pos,truckMove truck)
 	{
-		StartCoroutine(EnemiesOutTimings(pos,obj));
+		StartCoroutine(EnemiesOutTimings(pos,truck));
 	}
 
 	
