@@ -196,7 +196,7 @@ public class FPSInputController : MonoBehaviour
 		Application.targetFrameRate = 60;
 
 		touchMove 	= new TouchScreenVal(new Rect(0, h*0.2f, Screen.width*0.75f, Screen.height - h*0.2f));
-		touchAim	= new TouchScreenVal(new Rect(Screen.width/2, 0, (float)Screen.width, (float)Screen.height));
+		touchAim	= new TouchScreenVal(new Rect(Screen.width/2, 0, Screen.width, Screen.height));
 
 		touchShoot	= new TouchScreenVal(new Rect(w*0.80f, h*0.72f, w*0.13f, w*0.13f));
 		touchZoom	= new TouchScreenVal(new Rect(w*0.87f, h*0.52f, w*0.10f, w*0.10f));
