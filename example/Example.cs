@@ -104,8 +104,7 @@ public static class Example {
 			float f = frames > 1 ? i / (frames - 1f) : 0;
 			Vector2 at = new Vector2 (x1 + (x2 - x1) * f, Screen.height - (y1 + (y2 - y1) * f));
 			Vector2 delta = new Vector2 (at.x - last.x, at.y - last.y);
-			TouchPhase phase = i == 0 ? TouchPhase.Began : delta.x == 0 && delta.y == 0 ? TouchPhase.Stationary : TouchPhase.Moved;
-			Input.touches = new Touch[] { new Touch { position = at, deltaPosition = delta, phase = phase } };
+			Input.touches = new Touch[] { new Touch { position = at, deltaPosition = delta } };
 			last = at;
 			Engine.Frame ();
 		}

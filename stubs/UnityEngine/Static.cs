@@ -16,15 +16,8 @@ namespace UnityEngine {
 		Escape
 	}
 
-	public enum TouchPhase {
-		Began,
-		Moved,
-		Stationary
-	}
-
 	public struct Touch {
 		public Vector2 position, deltaPosition;
-		public TouchPhase phase;
 	}
 
 	public static class Input {
